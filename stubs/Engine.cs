@@ -158,20 +158,14 @@ namespace UnityEngine
                 Vector2 velocity = body.velocity;
                 velocity.y += Physics2D.gravity.y * body.gravityScale * step;
                 Vector3 position = body.transform.position;
-                position.x += velocity.x * step;
-                foreach (BoxCollider2D solid in solids) {
-                    Vector2 gap = Gap(position, box, solid);
-                    if (velocity.x != 0 && gap.x < 0 && gap.y < -Touch) {
-                        position.x = solid.transform.position.x - Math.Sign(velocity.x) * (box.size.x + solid.size.x) / 2;
-                        velocity.x = 0;
-                    }
-                }
-                position.y += velocity.y * step;
-                foreach (BoxCollider2D solid in solids) {
-                    Vector2 gap = Gap(position, box, solid);
-                    if (velocity.y != 0 && gap.y < 0 && gap.x < -Touch) {
-                        position.y = solid.transform.position.y - Math.Sign(velocity.y) * (box.size.y + solid.size.y) / 2;
-                        velocity.y = 0;
+                for (int axis = 0; axis < 2; axis++) {
+                    position[axis] += velocity[axis] * step;
+                    foreach (BoxCollider2D solid in solids) {
+                        Vector2 gap = Gap(position, box, solid);
+                        if (velocity[axis] != 0 && gap[axis] < 0 && gap[1 - axis] < -Touch) {
+                            position[axis] = solid.transform.position[axis] - Math.Sign(velocity[axis]) * (box.size[axis] + solid.size[axis]) / 2;
+                            velocity[axis] = 0;
+                        }
                     }
                 }
                 body.transform.position = position;

@@ -149,6 +149,11 @@ namespace UnityEngine
         public Vector2(float x, float y) { this.x = x; this.y = y; }
         public static Vector2 zero => new Vector2(0, 0);
         public float magnitude => MathF.Sqrt(x * x + y * y);
+        public float this[int index]
+        {
+            get => index == 0 ? x : y;
+            set { if (index == 0) x = value; else y = value; }
+        }
     }
 
     public struct Vector3
@@ -156,6 +161,11 @@ namespace UnityEngine
         public float x, y, z;
         public Vector3(float x, float y, float z) { this.x = x; this.y = y; this.z = z; }
         public static Vector3 one => new Vector3(1, 1, 1);
+        public float this[int index]
+        {
+            get => index == 0 ? x : index == 1 ? y : z;
+            set { if (index == 0) x = value; else if (index == 1) y = value; else z = value; }
+        }
         public static Vector3 operator *(Vector3 v, float f) => new Vector3(v.x * f, v.y * f, v.z * f);
     }
 
