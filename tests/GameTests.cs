@@ -170,9 +170,11 @@ namespace Tests
         }
 
         [Fact]
-        public void PadsJoinAsTheNextPlayersAndUnpluggingFreesTheSlot()
+        public void PadsJoinTakingTheKeyboardsSlotAndUnpluggingFreesIt()
         {
-            Assert.Contains("P1 playing", Run(Play, "pad1.Action1"));
+            Assert.Contains("P1 playing", Run(Play, "Space"));
+            Program.Command("pad1.Action1");
+            Assert.Equal("pad1", GamepadManager.Instance.GetInputActions(1).Device.Name);
             Program.Command("20 pad1.LeftStickRight");
             Assert.Equal(1.33f, Position(1).x, 2);
             Assert.Contains("P2 playing", Program.Command("pad2.Action1"));
