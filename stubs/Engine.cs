@@ -182,7 +182,8 @@ namespace UnityEngine
                 }
 
                 triggersEntered.TryGetValue(box, out List<Collider2D> before);
-                List<Collider2D> now = boxes.Where(b => b.isTrigger && b != box && Gap(position, box, b).x < 0 && Gap(position, box, b).y < 0).ToList<Collider2D>();
+                List<Collider2D> now = boxes.Where(b => b.isTrigger && b != box)
+                    .Where(b => { Vector2 gap = Gap(position, box, b); return gap.x < 0 && gap.y < 0; }).ToList<Collider2D>();
                 triggersEntered[box] = now;
                 foreach (BoxCollider2D trigger in now.Except(before ?? new List<Collider2D>())) {
                     SendAll(body.gameObject, "OnTriggerEnter2D", trigger);
