@@ -173,12 +173,13 @@ namespace UnityEngine
 
                 foreach (BoxCollider2D solid in solids) {
                     Vector2 gap = Gap(position, box, solid);
-                    Vector3 other = solid.transform.position;
-                    Vector2 normal = Math.Abs(gap.x) <= Touch && gap.y < -Touch ? new Vector2(Math.Sign(position.x - other.x), 0)
-                        : Math.Abs(gap.y) <= Touch && gap.x < -Touch ? new Vector2(0, Math.Sign(position.y - other.y))
-                        : Vector2.zero;
-                    if (normal.magnitude > 0)
-                        SendAll(body.gameObject, "OnCollisionStay2D", new Collision2D { contacts = new[] { new ContactPoint2D { normal = normal } } });
+                    for (int axis = 0; axis < 2; axis++) {
+                        if (Math.Abs(gap[axis]) <= Touch && gap[1 - axis] < -Touch) {
+                            Vector2 normal = Vector2.zero;
+                            normal[axis] = Math.Sign(position[axis] - solid.transform.position[axis]);
+                            SendAll(body.gameObject, "OnCollisionStay2D", new Collision2D { contacts = new[] { new ContactPoint2D { normal = normal } } });
+                        }
+                    }
                 }
 
                 triggersEntered.TryGetValue(box, out List<Collider2D> before);
