@@ -70,16 +70,17 @@ namespace Example
                 InControl.InputManager.DetachDevice(pad);
                 return null;
             }
-            int first = words.Length > 0 && int.TryParse(words[0], out int frames) ? 1 : 0;
+            int frames = 1;
+            bool counted = words.Length > 0 && int.TryParse(words[0], out frames);
             List<object> held = new List<object>();
-            foreach (string word in words.Skip(first)) {
+            foreach (string word in words.Skip(counted ? 1 : 0)) {
                 object control = Control(word);
                 if (control == null) {
                     return "not a command: " + line;
                 }
                 held.Add(control);
             }
-            Frames(first == 1 ? int.Parse(words[0]) : 1, held);
+            Frames(counted ? frames : 1, held);
             return null;
         }
 
