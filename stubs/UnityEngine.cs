@@ -210,11 +210,6 @@ namespace UnityEngine
         public bool orthographic;
         public float orthographicSize = 5;
         public float aspect = 16f / 9f;
-
-        /// <summary>
-        /// The first camera that is on and tagged MainCamera.
-        /// </summary>
-        public static Camera main => FindObjectsOfType(typeof(Camera)).Cast<Camera>().FirstOrDefault(c => c.CompareTag("MainCamera"));
     }
 
     public class Canvas : Behaviour { }

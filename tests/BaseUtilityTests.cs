@@ -52,11 +52,11 @@ namespace Tests
         }
 
         [Fact]
-        public void CameraSizeAndEdgesComeFromTheOrthographicMainCamera()
+        public void CameraSizeAndEdgesComeFromTheGivenOrthographicCamera()
         {
             Camera cam = null, perspective = null;
             Engine.Load(() => {
-                cam = new GameObject("camera") { tag = "MainCamera" }.AddComponent<Camera>();
+                cam = new GameObject("camera").AddComponent<Camera>();
                 perspective = new GameObject("perspective").AddComponent<Camera>();
             });
             cam.orthographic = true;

@@ -107,29 +107,28 @@ namespace Base
         public static Vector2 GetCameraWorldHalfSize(Camera cam)
         {
             if (cam.orthographic) {
-                // The orthographic test reads cam, but the size and aspect come from Camera.main.
-                return new Vector2(Camera.main.orthographicSize * Camera.main.aspect, Camera.main.orthographicSize);
+                return new Vector2(cam.orthographicSize * cam.aspect, cam.orthographicSize);
             }
             return Vector2.zero;
         }
         /// <summary>
-        /// The edge helpers take their centre from Camera.main, not from cam.
+        /// The edge helpers take their centre from cam's position.
         /// </summary>
         public static float GetCameraWorldLeft(Camera cam)
         {
-            return Camera.main.transform.position.x - GetCameraWorldHalfSize(cam).x;
+            return cam.transform.position.x - GetCameraWorldHalfSize(cam).x;
         }
         public static float GetCameraWorldRight(Camera cam)
         {
-            return Camera.main.transform.position.x + GetCameraWorldHalfSize(cam).x;
+            return cam.transform.position.x + GetCameraWorldHalfSize(cam).x;
         }
         public static float GetCameralWorldBottom(Camera cam)
         {
-            return Camera.main.transform.position.y - GetCameraWorldHalfSize(cam).y;
+            return cam.transform.position.y - GetCameraWorldHalfSize(cam).y;
         }
         public static float GetCameraWorldTop(Camera cam)
         {
-            return Camera.main.transform.position.y + GetCameraWorldHalfSize(cam).y;
+            return cam.transform.position.y + GetCameraWorldHalfSize(cam).y;
         }
 
         /// <summary>
