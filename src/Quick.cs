@@ -14,7 +14,7 @@ namespace Game
             {
                 // Returns zero until the game starts, so anything driven by time stays frozen on
                 // the menus.
-                if (!BaseBasicManager<LevelLogic>.Instance.state.gameStarted) return 0;
+                if (!LevelLogic.Instance.state.gameStarted) return 0;
                 return Time.deltaTime;
             }
         }
@@ -22,24 +22,24 @@ namespace Game
         {
             get
             {
-                if (!BaseBasicManager<LevelLogic>.Instance.state.gameStarted) return 0;
+                if (!LevelLogic.Instance.state.gameStarted) return 0;
                 return Time.unscaledDeltaTime;
             }
         }
 
-        public static InputManager InputManager => BaseSingleton<InputManager>.Instance;
-        public static SoundManager SoundManager => BaseSingleton<SoundManager>.Instance;
-        public static StateManager StateManager => BaseSingleton<Game.StateManager>.Instance;
+        public static InputManager InputManager => InputManager.Instance;
+        public static SoundManager SoundManager => SoundManager.Instance;
+        public static StateManager StateManager => StateManager.Instance;
 
-        public static AudioLogic Audio => BaseBasicManager<AudioLogic>.Instance;
-        public static LevelLogic Level => BaseBasicManager<LevelLogic>.Instance;
-        public static UILogic UI => BaseBasicManager<UILogic>.Instance;
-        public static TextLogic Texts => BaseBasicManager<TextLogic>.Instance;
+        public static AudioLogic Audio => AudioLogic.Instance;
+        public static LevelLogic Level => LevelLogic.Instance;
+        public static UILogic UI => UILogic.Instance;
+        public static TextLogic Texts => TextLogic.Instance;
 
         /// <summary>
         /// State and Config both need the LevelLogic instance to exist when they are read.
         /// </summary>
-        public static LevelGameState State => BaseBasicManager<LevelLogic>.Instance.state;
-        public static ConfigLevel Config => BaseBasicManager<LevelLogic>.Instance.config;
+        public static LevelGameState State => LevelLogic.Instance.state;
+        public static ConfigLevel Config => LevelLogic.Instance.config;
     }
 }
