@@ -68,7 +68,7 @@ namespace Tests
             Assert.Equal(Vector2.zero, BaseUtility.GetCameraWorldSize(perspective));
             Assert.Equal(Vector2.zero, BaseUtility.GetCameraWorldHalfSize(perspective));
             Assert.Equal(new[] { 0f, 20f, 0f, 10f }, new[] { BaseUtility.GetCameraWorldLeft(cam),
-                BaseUtility.GetCameraWorldRight(cam), BaseUtility.GetCameralWorldBottom(cam), BaseUtility.GetCameraWorldTop(cam) });
+                BaseUtility.GetCameraWorldRight(cam), BaseUtility.GetCameraWorldBottom(cam), BaseUtility.GetCameraWorldTop(cam) });
         }
 
         [Fact]
