@@ -1,6 +1,5 @@
 using UnityEngine;
 using Base;
-using Game;
 
 namespace Game
 {
