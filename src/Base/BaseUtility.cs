@@ -14,19 +14,19 @@ namespace Base
         {
             // The sign is taken off here and put back as a leading "-" below, so every field is
             // computed from the magnitude.
-            float calc = Mathf.Abs(time);
+            float magnitude = Mathf.Abs(time);
 
             // Example: 90061.5 seconds gives 1 day, 1 hour, 1 minute, 1 second and 500 ms, which
             // prints as "01:01:01:01" with milliseconds off.
-            int days = Mathf.FloorToInt(calc / 86400f);
-            int hours = Mathf.FloorToInt((calc - days * 86400) / 3600f);
+            int days = Mathf.FloorToInt(magnitude / 86400f);
+            int hours = Mathf.FloorToInt((magnitude - days * 86400) / 3600f);
             int minutes =
-                Mathf.FloorToInt((calc - days * 86400 - hours * 3600) / 60f);
-            int seconds = Mathf.FloorToInt(calc - days * 86400 - hours * 3600 - minutes * 60);
+                Mathf.FloorToInt((magnitude - days * 86400 - hours * 3600) / 60f);
+            int seconds = Mathf.FloorToInt(magnitude - days * 86400 - hours * 3600 - minutes * 60);
 
             // Milliseconds come from the fractional part alone and are truncated, not rounded, so
             // 1.9996 seconds prints ".999".
-            int milliseconds = Mathf.FloorToInt((calc - Mathf.FloorToInt(calc)) * 1000.0f);
+            int milliseconds = Mathf.FloorToInt((magnitude - Mathf.FloorToInt(magnitude)) * 1000.0f);
 
             string retStr = time < 0.0f ? "-" : "";
             if (days > 0 || showZeroDays) {
@@ -59,7 +59,7 @@ namespace Base
         /// </summary>
         public static float ShowAllWithTransition(GameObject parent = null)
         {
-            float aux = 0;
+            float longest = 0;
             // FindObjectsOfType returns only active objects and walks the whole scene on each
             // call.
             foreach (GameObject go in GameObject.FindObjectsOfType(typeof(GameObject))) {
@@ -67,11 +67,11 @@ namespace Base
                 // its descendants.
                 if (parent == null || go.transform.IsChildOf(parent.transform)) {
                     float current = go.TransitionIn(false, true);
-                    aux = Mathf.Max(aux, current);
+                    longest = Mathf.Max(longest, current);
                 }
             }
 
-            return aux;
+            return longest;
         }
 
         /// <summary>
@@ -80,15 +80,15 @@ namespace Base
         /// </summary>
         public static float RemoveAllWithTransition(GameObject parent = null, bool destroy = false)
         {
-            float aux = 0;
+            float longest = 0;
             foreach (GameObject go in GameObject.FindObjectsOfType(typeof(GameObject))) {
                 if (parent == null || go.transform.IsChildOf(parent.transform)) {
                     float current = go.RemoveWithTransition(true, destroy);
-                    aux = Mathf.Max(aux, current);
+                    longest = Mathf.Max(longest, current);
                 }
             }
 
-            return aux;
+            return longest;
         }
 
         /// <summary>
